@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -9,18 +8,18 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from fresh PlayerPrefs and the host's layout; the log is what Debug.Log printed.
+// Each test starts from fresh PlayerPrefs and the host's layout; Log is what Debug.Log printed.
 public abstract class HostTest
 {
     public static string LastPost;
     protected readonly StringWriter Log = new StringWriter();
 
-    // A feedback listener on this machine, reached through http_proxy.
+    // The feedback listener on this machine, reached through http_proxy.
     static HostTest()
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
-        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+        Environment.SetEnvironmentVariable("http_proxy", "http://" + listener.LocalEndpoint);
         new Thread(() =>
         {
             while (true)
@@ -36,8 +35,7 @@ public abstract class HostTest
                 char[] body = new char[length];
                 reader.ReadBlock(body, 0, length);
                 LastPost = request + "\n" + new string(body);
-                byte[] reply = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok");
-                client.GetStream().Write(reply, 0, reply.Length);
+                client.GetStream().Write("HTTP/1.1 200 OK\r\nContent-Length: 0\r\n\r\n"u8);
             }
         }) { IsBackground = true }.Start();
     }
@@ -56,9 +54,6 @@ public abstract class HostTest
 
     protected static void Run(params string[] lines)
     {
-        foreach (string line in lines)
-        {
-            Assert.DoesNotMatch("^(error|unknown)", Host.Run(line));
-        }
+        foreach (string line in lines) Assert.DoesNotMatch("^(error|unknown)", Host.Run(line));
     }
 }

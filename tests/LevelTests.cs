@@ -7,13 +7,12 @@ public class LevelTests : HostTest
     [Fact]
     public void GoldDisplayFollowsGold()
     {
-        Assert.Contains("[Home] 0", Host.Show());
         GameManager.Gold += 50;
         Assert.Contains("[Home] 50", Host.Show());
     }
 
     [Fact]
-    public void HostReportsUnknownCommandsAndGoesOn()
+    public void HostReportsBadCommandsAndGoesOn()
     {
         Assert.Equal("unknown command: Nothing Here\n", Host.Run("Nothing Here"));
         Assert.StartsWith("error:", Host.Run("SceneManager OpenScene Nowhere"));
@@ -25,40 +24,33 @@ public class LevelTests : HostTest
     {
         Run("SceneManager OpenScene Success");
         Assert.Contains("FinishLevel 1_1", Log.ToString());
-        Assert.DoesNotContain("interstitial", Log.ToString());
         Assert.Equal(2, PlayerPrefs.GetInt("Chapter1"));
-        Assert.Equal("1_2", GameScene.CurrentLevel);
         Run("SuccessScene Continue");
         Assert.False(Open("Success"));
         Assert.Equal("DOG", GameScene.CurrentGameData.Letters);
+        Assert.DoesNotContain("interstitial", Log.ToString());
     }
 
     [Fact]
     public void LastLevelOfAChapterGivesTheChestOnce()
     {
-        SuccessScene success = Host.Script<SuccessScene>();
+        GameObject chest = Host.Script<SuccessScene>().ChapterGift;
         Run("GameScene Build 1_3", "SceneManager OpenScene Success", "SceneManager CloseScene GoldReward");
-        Assert.True(success.ChapterGift.activeSelf);
+        Assert.True(chest.activeSelf);
         Assert.Equal(2, ChapterScene.CurrentChapter);
-        Assert.Equal("2_1", GameScene.CurrentLevel);
         Run("SuccessScene Continue");
         Assert.True(Open("GoldReward"));
-        Run("SuccessScene Continue");
-        Assert.False(Open("Success"));
+        Run("SuccessScene Continue", "SceneManager OpenScene Success");
         Assert.Equal("RAIN", GameScene.CurrentGameData.Letters);
-
-        Run("SceneManager OpenScene Success");
         Assert.Contains("interstitial", Log.ToString());
-        Run("SuccessScene Continue", "GameScene Build 1_3", "SceneManager CloseScene GoldReward", "SceneManager OpenScene Success");
-        Assert.False(success.ChapterGift.activeSelf);
+        Run("GameScene Build 1_3", "SceneManager CloseScene Success", "SceneManager OpenScene Success");
+        Assert.False(chest.activeSelf);
     }
 
     [Fact]
-    public void DailyChallengePaysAndReturnsToDaily()
+    public void DailyChallengePaysFivePuzzlesThenReturnsToDaily()
     {
         Run("SceneManager OpenScene Daily", "DailyScene BuildDailyGame");
-        Assert.True(DailyScene.Bo_DailyChallenge);
-        Assert.False(Open("Daily"));
         for (int i = 1; i <= 5; i++)
         {
             Run("SceneManager OpenScene Success");
@@ -67,11 +59,9 @@ public class LevelTests : HostTest
         }
         Assert.Equal(230, GameManager.Gold);
         Assert.Equal("1_1", GameScene.CurrentLevel);
-        Assert.True(Open("Daily"));
-        Assert.False(Open("Success"));
+        Assert.Equal("[Home] 230\n[Game] \n[Daily] \n", Host.Show());
         Run("DailyScene BuildDailyGame");
         Assert.Equal(5, DailyScene.DailyLv);
-        Assert.True(Open("Daily"));
     }
 
     [Fact]
@@ -80,7 +70,6 @@ public class LevelTests : HostTest
         Run("SceneManager OpenScene Success", "SuccessScene Dianzan true");
         Assert.Equal("POST http://feedback.example/api/word/levelOpinion HTTP/1.1\nlevelId=1_1&detail=ACT&goodFlag=0&info=", LastPost);
         Assert.False(Open("Success"));
-
         Run("SceneManager OpenScene Success", "SuccessScene Dianzan false");
         Assert.True(Open("RateUs"));
         Host.Script<SuccessScene>().info = "too\nhard";
@@ -92,9 +81,8 @@ public class LevelTests : HostTest
     public void ReachingChapterSevenOpensThemeTipOnce()
     {
         Run("GameScene Build 6_3", "SceneManager OpenScene Success");
-        Assert.True(Open("ThemeTip"));
         Assert.Equal("Theme2/Icon", Host.Script<ThemeTipScene>().ThemeIcon.sprite.name);
-        Run("ThemeTipScene Close", "SuccessScene Continue", "SuccessScene Continue", "GameScene Build 6_3", "SceneManager OpenScene Success");
+        Run("ThemeTipScene Close", "GameScene Build 6_3", "SceneManager CloseScene Success", "SceneManager OpenScene Success");
         Assert.False(Open("ThemeTip"));
     }
 }

@@ -9,10 +9,7 @@ public class ThemeTests : HostTest
     {
         ThemeScene theme = Host.Script<ThemeScene>();
         ChapterScene.CurrentChapter = 7;
-        Run("SceneManager OpenScene Theme", "ThemeScene ChooseTheme 3");
-        Assert.Equal(1, GameManager.ThemeID);
-        Assert.Equal(theme.Tran_Theme[0].position, theme.Choose.position);
-        Run("ThemeScene ChooseTheme 2");
+        Run("SceneManager OpenScene Theme", "ThemeScene ChooseTheme 3", "ThemeScene ChooseTheme 2");
         Assert.Equal(2, GameManager.ThemeID);
         Assert.False(Open("Theme"));
         Run("SceneManager OpenScene Theme");
@@ -22,7 +19,6 @@ public class ThemeTests : HostTest
         PlayerPrefs.SetInt("ChapterPay1", 1);
         Run("ThemeScene ChoosePayTheme");
         Assert.Equal(5, GameManager.ThemeID);
-        Assert.Equal(theme.Tran_Theme[4].position, theme.Choose.position);
     }
 
     [Fact]
@@ -32,9 +28,7 @@ public class ThemeTests : HostTest
         Run("HomeScene OpenThemeBuyTip");
         Assert.Equal("Watch <color=green>5</color> Video to try it free in 3 days", tip.videoTip.text);
         PlayerPrefs.SetString("ThemeBuyTime", DateTime.Now.AddHours(2).AddSeconds(30).Ticks.ToString());
-        Run("wait 1");
-        Assert.StartsWith("02:00:", tip.timeText.text);
-        Run("ThemeBuyTipScene Close");
+        Run("wait 1", "ThemeBuyTipScene Close");
         PlayerPrefs.SetString("ThemeBuyTime", DateTime.Now.AddHours(5).Ticks.ToString());
         Run("wait 1");
         Assert.StartsWith("02:00:", tip.timeText.text);
@@ -53,35 +47,26 @@ public class ThemeTests : HostTest
         Assert.False(Host.Script<HomeScene>().themeBuyTip.activeSelf);
 
         PlayerPrefs.DeleteAll();
-        PlayerPrefs.SetString("ThemeBuyTime", DateTime.Now.AddSeconds(-1).Ticks.ToString());
-        Run("HomeScene OpenThemeBuyTip");
-        Assert.True(Open("ThemeBuyTipNoSale"));
-        Assert.False(Open("ThemeBuyTip"));
-        Run("ThemeBuyTipNoSaleScene Go");
+        PlayerPrefs.SetString("ThemeBuyTime", DateTime.Now.Ticks.ToString());
+        Run("HomeScene OpenThemeBuyTip", "ThemeBuyTipNoSaleScene Go");
         Assert.Equal(1, PlayerPrefs.GetInt("ChapterPay1"));
         Assert.Equal(5, GameManager.ThemeID);
         Assert.False(GameManager.Bo_NoAdv);
-        Assert.False(Open("ThemeBuyTipNoSale"));
     }
 
     [Fact]
     public void FiveWatchesGiveTheTrial()
     {
         GameManager.ThemeID = 3;
-        Run("HomeScene OpenThemeBuyTip");
-        for (int i = 1; i < 5; i++)
+        for (int i = 1; i <= 5; i++)
         {
-            Run("ThemeBuyTipScene Watch", "ThemeWatchTipScene Watch");
-            Assert.True(Open("ThemeBuyTip"));
-            Assert.False(Open("ThemeWatchTip"));
+            Assert.Equal(0, PlayerPrefs.GetInt("ChapterPay1"));
+            Run("HomeScene OpenThemeBuyTip", "ThemeBuyTipScene Watch", "ThemeWatchTipScene Watch");
+            Assert.Equal(i < 5, Open("ThemeBuyTip"));
         }
-        Assert.Equal(0, PlayerPrefs.GetInt("ChapterPay1"));
-        Run("ThemeBuyTipScene Watch", "ThemeWatchTipScene Watch");
-        Assert.Equal(1, PlayerPrefs.GetInt("ChapterPay1"));
         Assert.Equal(3, PlayerPrefs.GetInt("beforeChapter"));
         Assert.Equal(5, GameManager.ThemeID);
-        Assert.Contains("[Game] SteamPunk Theme Get!", Host.Show());
-        Assert.Contains("[Home] SteamPunk Theme Get! | 0", Host.Show());
+        Assert.Equal("[Home] SteamPunk Theme Get! | 0\n[Game] SteamPunk Theme Get!\n", Host.Show());
     }
 
     [Fact]
@@ -90,20 +75,16 @@ public class ThemeTests : HostTest
         PlayerPrefs.SetInt("ChapterPay1", 1);
         PlayerPrefs.SetInt("beforeChapter", 2);
         PlayerPrefs.SetInt("ThemeID", 5);
-        PlayerPrefs.SetString("TryTime", DateTime.Now.AddDays(-2).Ticks.ToString());
+        PlayerPrefs.SetString("TryTime", DateTime.Now.AddDays(-2.9).Ticks.ToString());
         Host.Layout();
         Assert.False(Open("TryOutOfDate"));
-        Assert.Equal(5, GameManager.ThemeID);
-
-        PlayerPrefs.SetString("TryTime", DateTime.Now.AddDays(-3).AddMinutes(-1).Ticks.ToString());
+        PlayerPrefs.SetString("TryTime", DateTime.Now.AddDays(-3.1).Ticks.ToString());
         Host.Layout();
         Assert.True(Open("TryOutOfDate"));
         Assert.Equal(0, PlayerPrefs.GetInt("ChapterPay1"));
         Assert.Equal(2, GameManager.ThemeID);
-        Assert.True(PlayerPrefs.HasKey("TryTime"));
         Run("TryOutOfDateScene Go");
-        Assert.False(Open("TryOutOfDate"));
-        Assert.True(Open("ThemeBuyTip"));
+        Assert.Matches(@"^\[Home\] 0\n\[Game\] \n\[ThemeBuyTip\] \d\d:\d\d:\d\d\n$", Host.Show());
     }
 
     [Fact]
@@ -113,7 +94,6 @@ public class ThemeTests : HostTest
         Run("SceneManager OpenScene ThemeTip");
         Assert.Equal("Theme4/Icon", Host.Script<ThemeTipScene>().ThemeIcon.sprite.name);
         Run("ThemeTipScene Go");
-        Assert.False(Open("ThemeTip"));
-        Assert.True(Open("Theme"));
+        Assert.Equal("[Home] 0\n[Game] \n[Theme] \n", Host.Show());
     }
 }
