@@ -51,8 +51,8 @@ public class GameScene : MonoBehaviour
 
     public void Build(string _level)
     {
-        CurrentLevel = _level;
         CurrentGameData = LoadData(_level);
+        CurrentLevel = _level;
         DailyScene.Bo_DailyChallenge = false;
     }
 
