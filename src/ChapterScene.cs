@@ -14,9 +14,8 @@ public class ChapterScene : MonoBehaviour
         get { return PlayerPrefs.GetInt("CurrentChapter", 1); }
         set
         {
-            bool _reached = value > CurrentChapter;
             PlayerPrefs.SetInt("CurrentChapter", value);
-            if (_reached && (value == 7 || value == 17 || value == 25))
+            if (value == 7 || value == 17 || value == 25)
             {
                 SceneManager.instance.OpenScene(SceneManager.SceneName.ThemeTip);
             }

@@ -9,7 +9,7 @@ public class ThemeTests : HostTest
     {
         ThemeScene theme = Host.Script<ThemeScene>();
         ChapterScene.CurrentChapter = 7;
-        Run("SceneManager OpenScene Theme", "ThemeScene ChooseTheme 3", "ThemeScene ChooseTheme 2");
+        Run("SceneManager OpenScene Theme", "ThemeScene ChooseTheme 2", "ThemeScene ChooseTheme 3");
         Assert.Equal(2, GameManager.ThemeID);
         Assert.False(Open("Theme"));
         Run("SceneManager OpenScene Theme");
@@ -48,7 +48,9 @@ public class ThemeTests : HostTest
 
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetString("ThemeBuyTime", DateTime.Now.Ticks.ToString());
-        Run("HomeScene OpenThemeBuyTip", "ThemeBuyTipNoSaleScene Go");
+        Run("HomeScene OpenThemeBuyTip");
+        Assert.True(Open("ThemeBuyTipNoSale"));
+        Run("ThemeBuyTipNoSaleScene Go");
         Assert.Equal(1, PlayerPrefs.GetInt("ChapterPay1"));
         Assert.Equal(5, GameManager.ThemeID);
         Assert.False(GameManager.Bo_NoAdv);
