@@ -3,7 +3,11 @@ using UnityEngine;
 
 public class DailyScene : SceneCtrl
 {
-    public static DailyScene instance;
+    // The Daily screen that SceneManager holds, awake or not.
+    public static DailyScene instance
+    {
+        get { return (DailyScene)SceneManager.instance.Scenes[(int)SceneManager.SceneName.Daily]; }
+    }
 
     public static bool Bo_DailyChallenge = false;
 
@@ -12,11 +16,6 @@ public class DailyScene : SceneCtrl
     {
         get { return PlayerPrefs.GetInt("DailyLv" + DateTime.Today.ToString("yyyyMMdd"), 0); }
         set { PlayerPrefs.SetInt("DailyLv" + DateTime.Today.ToString("yyyyMMdd"), value); }
-    }
-
-    void Awake()
-    {
-        instance = this;
     }
 
     public void BuildDailyGame()

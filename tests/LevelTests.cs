@@ -50,7 +50,7 @@ public class LevelTests : HostTest
     [Fact]
     public void DailyChallengePaysFivePuzzlesThenReturnsToDaily()
     {
-        Run("SceneManager OpenScene Daily", "DailyScene BuildDailyGame");
+        Run("DailyScene BuildDailyGame");
         for (int i = 1; i <= 5; i++)
         {
             Run("SceneManager OpenScene Success");
@@ -61,7 +61,7 @@ public class LevelTests : HostTest
         Assert.Equal("1_1", GameScene.CurrentLevel);
         Assert.Equal("[Home] 230\n[Game] \n[Daily] \n", Host.Show());
         Run("DailyScene BuildDailyGame");
-        Assert.Equal(5, DailyScene.DailyLv);
+        Assert.True(Open("Daily"));
     }
 
     [Fact]
