@@ -37,8 +37,9 @@ public static class Host
         objects.Clear();
         scripts.Clear();
         GameObject home = AddScreen("Home", typeof(HomeScene));
-        Child("Gold", home).AddComponent<Text>();
-        scripts.Add(objects.Last().AddComponent<ShowData>());
+        GameObject gold = Child("Gold", home);
+        gold.AddComponent<Text>();
+        scripts.Add(gold.AddComponent<ShowData>());
         AddScreen("Game", typeof(GameScene));
         SceneCtrl[] scenes = Enum.GetNames(typeof(SceneManager.SceneName))
             .Select(n => AddScreen(n, typeof(SceneCtrl).Assembly.GetType(n + "Scene") ?? typeof(SceneCtrl)).GetComponent<SceneCtrl>()).ToArray();
