@@ -271,6 +271,7 @@ public class SuccessScene : SceneCtrl
         var www = new WWW("http://feedback.example/api/word/levelOpinion", form.data);
         yield return www;
         Debug.Log(www.data);
+        www.Dispose();
         Continue();
     }
 }

@@ -317,9 +317,10 @@ namespace UnityEngine
     }
 
     // Posts the form at once through HttpClient, which honours http_proxy; a failed request leaves data empty.
-    public class WWW
+    public class WWW : IDisposable
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        private HttpResponseMessage response;
         public string data = string.Empty;
 
         public WWW(string url, byte[] postData)
@@ -328,11 +329,20 @@ namespace UnityEngine
             content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
             try
             {
-                data = client.PostAsync(url, content).Result.Content.ReadAsStringAsync().Result;
+                response = client.PostAsync(url, content).Result;
+                data = response.Content.ReadAsStringAsync().Result;
             }
             catch (Exception e)
             {
                 Debug.Log("WWW: " + e.GetBaseException().Message);
+            }
+        }
+
+        public void Dispose()
+        {
+            if (response != null)
+            {
+                response.Dispose();
             }
         }
     }
