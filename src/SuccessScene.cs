@@ -247,10 +247,10 @@ public class SuccessScene : SceneCtrl
 
     public void Send()
     {
-        StartCoroutine(CreatePostHttpBuyGood());
+        StartCoroutine(PostLevelOpinion());
     }
 
-    IEnumerator CreatePostHttpBuyGood()
+    IEnumerator PostLevelOpinion()
     {
         WWWForm form = new WWWForm();
 
