@@ -320,7 +320,6 @@ namespace UnityEngine
     public class WWW : IDisposable
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-        private HttpResponseMessage response;
         public string data = string.Empty;
 
         public WWW(string url, byte[] postData)
@@ -329,8 +328,10 @@ namespace UnityEngine
             content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
             try
             {
-                response = client.PostAsync(url, content).Result;
-                data = response.Content.ReadAsStringAsync().Result;
+                using (HttpResponseMessage response = client.PostAsync(url, content).Result)
+                {
+                    data = response.Content.ReadAsStringAsync().Result;
+                }
             }
             catch (Exception e)
             {
@@ -338,12 +339,9 @@ namespace UnityEngine
             }
         }
 
+        // The response is read and released in the constructor; nothing is left to free.
         public void Dispose()
         {
-            if (response != null)
-            {
-                response.Dispose();
-            }
         }
     }
 }
